@@ -1,0 +1,17 @@
+using System;
+
+public partial class member_WebOt_WebPageFoot : System.Web.UI.UserControl
+{
+    private string mCoName;
+
+    public string CoName
+    {
+        get { return mCoName; }
+        set { mCoName = value; }
+    }
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+}
