@@ -20,7 +20,7 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
     public string mChipId = "";
     public string mChipMoney = "";
     public string mTmNoStr = "";
-    public string mTmZNo = "";
+    public string mTmZNo = null;
 
 
     private OleDbConnection myConnection;
@@ -96,8 +96,9 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
             Labxynd.InnerHtml = mUserXynd;
             
 
-            // Without tmClassId or TmTypeId the page returns before the slip is built. TmNo, TmJe
-            // and TmZNo are optional and stay "" when absent.
+            // Without tmClassId or TmTypeId the page returns before the slip is built. TmNo and TmJe
+            // are optional and stay "" when absent; TmZNo stays null, which tmnoshow reads as no
+            // fixed number.
             if (!string.IsNullOrEmpty(Request.QueryString["tmClassId"]))
             {
                 mClassid = Request.QueryString["tmClassId"].ToString();
