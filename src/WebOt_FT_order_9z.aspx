@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="member_WebOt_FT_order_9z" %>
 <!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>连码下注</title><script src="order.js"></script></head>
+<head><meta charset="utf-8" /><title>连码下注</title><script src="order.js"></script><style>.cont_hidden { display: none; }</style></head>
 <body onload="Sum_Money()">
 <form id="form1" runat="server">
     <p><%: mOtMessage %></p>
