@@ -203,7 +203,6 @@ public class ClsDataManage
         vSumJe = 0;
         vList[0] = new ArrayList();
         vList[1] = new ArrayList();
-        ArrayList mNames = new ArrayList();
         foreach (string mEntry in vWager.Split('|'))
         {
             if (mEntry == "")
@@ -222,12 +221,11 @@ public class ClsDataManage
             {
                 vTypeIds = vTypeIds + mPart[1] + ";";
             }
-            mNames.Add(mPart[1]);
+            vTypeNameList = vTypeNameList + (vTypeNameList == "" ? "" : ";") + mPart[1];
             vList[0].Add(mPart[2]);
             vList[1].Add(mJe);
             vSumJe = vSumJe + mJe;
         }
-        vTypeNameList = String.Join(";", (string[])mNames.ToArray(typeof(string)));
     }
     #endregion
 
