@@ -26,7 +26,7 @@ start() {
     $SQL backend < db/seed.sql
     nohup fastcgi-mono-server4 /applications=/:"$ROOT" /socket=tcp:127.0.0.1:9001 >"$RUN/mono.log" 2>&1 &
     nginx -p "$ROOT" -c nginx.conf
-    for i in $(seq 60); do curl -s -o /dev/null http://127.0.0.1:8080/stubs/Login.aspx && break; sleep 1; done
+    for i in $(seq 60); do curl -sf -o /dev/null http://127.0.0.1:8080/stubs/Login.aspx && break; sleep 1; done
     echo "Back end: http://127.0.0.1:8080/stubs/Login.aspx (test01 / 123456)"
 }
 

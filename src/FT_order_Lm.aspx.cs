@@ -58,7 +58,7 @@ public partial class member_WebOt_FT_order_Lm : System.Web.UI.Page
             dataFun.Get_Page_Session(this.Page, mGameType, ref mWinno, ref mWindate, ref mCono, ref mCoName, ref mUserId, ref mMoneyName, ref mUserXynd, ref mUserXyndyy,
                 ref mClientIP_User, ref mUserLevel, ref mUserLevelPl, ref mOtMessage, ref mPlayStop, ref mtmtypeStop,
                 ref mPercentNumD, ref mPercentNumC, ref mPercentNumB, ref mPercentNumA);
-            mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:Ms"); //取得服务器时间
+            mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:fff"); //取得服务器时间
 
             Labtmwinno.InnerHtml = mWinno;
 
@@ -96,7 +96,7 @@ public partial class member_WebOt_FT_order_Lm : System.Web.UI.Page
             myConnection.Close();
 
         }
-        catch (System.Data.SqlClient.SqlException Ex)
+        catch (System.Data.OleDb.OleDbException Ex)
         {
             Response.Write("<script>alert('错误信息！" + Ex.Message.ToString() + "')</script>");
             myConnection.Close();
@@ -213,6 +213,10 @@ public partial class member_WebOt_FT_order_Lm : System.Web.UI.Page
         catch (Exception Ex)
         {
             Response.Write("<script>alert('错误信息！ " + Ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 }

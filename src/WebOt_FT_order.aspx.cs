@@ -73,7 +73,7 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
             ClsDataManage mClass = new ClsDataManage(Application["TimeZone"].ToString());
 
             mClass.Get_Page_Session(this.Page, mGameType, ref mWinno, ref mWindate, ref mCono, ref mCoName, ref mUserId, ref mMoneyName, ref mUserXynd, ref mUserXyndyy, ref mClientIP_User, ref mUserLevel, ref mUserLevelPl, ref mOtMessage, ref mPlayStop, ref mtmtypeStop, ref mPercentNumD, ref mPercentNumC, ref mPercentNumB, ref mPercentNumA);
-            mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:Ms");
+            mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:fff");
 
             Labtmwinno.InnerHtml = mWinno;
             LabUsername.InnerHtml = mUserId;
@@ -124,7 +124,7 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
             }
             myConnection.Close();
         }
-        catch (System.Data.SqlClient.SqlException f)
+        catch (OleDbException f)
         {
             Response.Write("<script>alert('错误信息！" + f.Message.ToString() + "')</script>");
             myConnection.Close();
@@ -249,6 +249,10 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
+        finally
+        {
+            myConnection.Close();
+        }
 
     }
     #endregion
@@ -292,7 +296,7 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
                     mTextJe = int.Parse(TxtTak.Value);
 
                     bool mRTnBool = mChipOt.ChipOt_Add(myConnection, myTrans, mGameType, "0", MyRow["tmClassId"].ToString(), mWinno, MyRow["TmTypeId"].ToString(), MyRow["TmTypeName"].ToString(), MyRow["TmTypeValue"].ToString(), MyRow["TmTypeName"].ToString(), MyRow["TmTypePl"].ToString(), MyRow["TmTypePla"].ToString(), mCono, mUserId, mClientIP_User, mUserLevel, mPercentNumD, mPercentNumC, mPercentNumB, mPercentNumA, mTextJe.ToString(), mRandomNo.ToString(), mSysNowDt, "0");
-                    mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:Ms");
+                    mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:fff");
                     mRandomNo = mRandomNo + 1;
 
 

@@ -87,7 +87,7 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                     , ref mOtMessage, ref mPlayStop, ref mtmtypeStop
                     , ref mPercentNumD, ref mPercentNumC, ref mPercentNumB, ref mPercentNumA);
 
-            mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:Ms");
+            mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:fff");
             
 
             Labtmwinno.InnerHtml = mWinno;
@@ -154,9 +154,9 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                 
             }
         }
-        catch (SqlException ex)
+        catch (OleDbException ex)
         {
-            // Only SqlException is caught here; any other exception from this method propagates to
+            // Only OleDbException is caught here; any other exception from this method propagates to
             // ASP.NET.
             Response.Write("<script>alert('错误信息！" + ex.Message.ToString() + "')</script>");
 
@@ -223,7 +223,7 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
     /// <summary>
     /// Order matters: parse the slip, confirm betting is still open, run the three limit checks,
     /// then book. Every early exit rebuilds the slip with loadShow and closes the connection before
-    /// returning.
+    /// returning; an exception is alerted and the finally block closes it.
     /// </summary>
     protected void ButOk_Click(object sender, EventArgs e)
     {
@@ -361,6 +361,10 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 

@@ -29,8 +29,14 @@ public partial class member_WebOt_randomball_sub : System.Web.UI.Page
         if (!this.Page.IsPostBack)
         {
             myConnection.Open();
-            ImageShow();
-            myConnection.Close();
+            try
+            {
+                ImageShow();
+            }
+            finally
+            {
+                myConnection.Close();
+            }
 
         }
     }

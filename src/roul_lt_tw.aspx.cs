@@ -10,6 +10,7 @@ public partial class roul_lt_tw : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        ClsDataManage dataFun = null;
         try
         {
             string mGameType = Request.QueryString["GameType"];
@@ -18,7 +19,7 @@ public partial class roul_lt_tw : System.Web.UI.Page
                 return;
             }
 
-            ClsDataManage dataFun = new ClsDataManage(Application["TimeZone"].ToString());
+            dataFun = new ClsDataManage(Application["TimeZone"].ToString());
 
             dataFun.SqlConn = Application["MySqlConn"].ToString();
             dataFun.load();
@@ -39,6 +40,14 @@ public partial class roul_lt_tw : System.Web.UI.Page
         catch (Exception Ex)
         {
             Response.Write("<script>alert('错误信息！  \\r\\n" + Ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            // Still set when the lookup threw, so its connection is closed here.
+            if (dataFun != null)
+            {
+                dataFun.Unload();
+            }
         }
     }
 

@@ -54,6 +54,13 @@ public class LinkedTests
         Assert.Equal(5, Convert.ToInt32(Site.Sql("SELECT count(*) FROM chipot WHERE UserId = 'test01' and TmTypeId = '6101' and ChipPl = 5000 and ChipJe = 5")));
         Assert.Equal(1, Convert.ToInt32(Site.Sql("SELECT count(*) FROM chipot WHERE TmTypeId = '6101' and ChipContent = '01;02;04;05'")));
         Assert.Equal(used + 25, Site.Number("SELECT xyndyy FROM systemusers WHERE UserId = 'test01'"));
+
+        // A link without GameType fails after the connection opens: alert, and the connection is closed.
+        const string noGame = "src/WebOt_FT_order_9z.aspx?tmClassId=61&TmTypeId=6101&TmNo=01;02;03;04;05;&TmJe=5";
+        site.Submit(noGame, "61,6101,01;02;03;04,5");
+        long open = Site.Connections();
+        for (int i = 0; i < 3; i++) Assert.Contains("错误信息", site.Submit(noGame, "61,6101,01;02;03;04,5"));
+        Assert.True(Site.Connections() <= open);
     }
 
     [Fact]

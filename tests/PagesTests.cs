@@ -21,5 +21,11 @@ public class PagesTests
         Assert.Contains("<span class=\"ball\">08</span>", page);
         Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(site.Get("src/WebOt_randomball_sub.aspx?GameType=D3&CoNo=A1"), "class=\"ball\"").Count);
         Assert.DoesNotContain("class=\"ball\"", Site.SignIn("test01").Get("src/WebOt_randomball_sub.aspx?GameType=TM"));
+
+        // Without a session the page goes to logout and keeps no connection open.
+        site.Open("src/WebOt_randomball_sub.aspx?GameType=TM");
+        long open = Site.Connections();
+        for (int i = 0; i < 3; i++) Assert.Equal(System.Net.HttpStatusCode.Redirect, site.Open("src/WebOt_randomball_sub.aspx?GameType=TM").StatusCode);
+        Assert.True(Site.Connections() <= open);
     }
 }

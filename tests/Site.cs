@@ -57,5 +57,8 @@ public class Site
         return cmd.ExecuteScalar();
     }
 
+    // The site's database connections, idle pooled ones included.
+    public static long Connections() => Convert.ToInt64(Sql("SELECT count(*) FROM information_schema.PROCESSLIST WHERE USER = 'backend'"));
+
     public static decimal Number(string vSql, params object[] vValues) => Convert.ToDecimal(Sql(vSql, vValues));
 }
