@@ -136,13 +136,6 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
             {
 
                 myConnection.Open();
-                string WinNo_s = Request.QueryString["tmClassId"];
-                string WinNo_No = Request.QueryString["TmTypeId"];
-                string TmNo_No = Request.QueryString["TmNo"];
-                string TmJe_No = Request.QueryString["Tmje"];
-
-
-                string TmRxwf_No = Request.QueryString["TmZNo"];
                 loadShow();
 
                 
