@@ -225,27 +225,27 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
             TxtButData.Value = "";
 
 
-            string WtLsCd="";
-            string WgerLx = "";
-            string WgerTxt = "";
-            long WgerMXZs = 0;
+            string mTypeId="";
+            string mWhereClassIdType = "";
+            string mTypeNameList = "";
+            long mSumJe = 0;
 
-            ArrayList[] mWtLsArr = new ArrayList[2];
+            ArrayList[] mListArray = new ArrayList[2];
             
 
-            ClsDataManage cls = new ClsDataManage(Application["TimeZone"].ToString());
+            ClsDataManage DMCls = new ClsDataManage(Application["TimeZone"].ToString());
             
             // This runs before the connection is opened, so an exception here is reported with no
             // connection left open.
-            cls.WagerLmSplit(this.WagerTxt.Value, mtmtypeStop,ref WtLsCd, ref WgerLx, ref WgerTxt, ref WgerMXZs, ref mWtLsArr);
+            DMCls.WagerLmSplit(this.WagerTxt.Value, mtmtypeStop,ref mTypeId, ref mWhereClassIdType, ref mTypeNameList, ref mSumJe, ref mListArray);
 
             myConnection.Open();
 
              //判断是否可下
 
-             ClsPlayStop DMCls = new ClsPlayStop();
+             ClsPlayStop PlayStop = new ClsPlayStop();
              string mRefreshStatus = "";
-             mRefreshStatus = DMCls.RefreshSessionStop(this.Page, mCono
+             mRefreshStatus = PlayStop.RefreshSessionStop(this.Page, mCono
                                             , Application["TimeZone"].ToString(), myConnection
                                             , "tmwinend",mGameType);
              // Any status other than "play" means betting is closed, and nothing is booked.
@@ -256,15 +256,15 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                  return;
              }
 
-            cls.SetMyConnection = myConnection;
-            if (!cls.DataCheck(this.Page, mGameType, mCono, mUserId, mtmtypeStop,WtLsCd))
+            DMCls.SetMyConnection = myConnection;
+            if (!DMCls.DataCheck(this.Page, mGameType, mCono, mUserId, mtmtypeStop,mTypeId))
             {
                 loadShow();
 
                 myConnection.Close();
                 return;
             }
-            if (!cls.DataClassCheck(this.Page, mGameType, mCono, mUserId,WgerLx))
+            if (!DMCls.DataClassCheck(this.Page, mGameType, mCono, mUserId,mWhereClassIdType))
             {
                 loadShow();
 
@@ -272,7 +272,7 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                 return;
             }
 
-            if (!cls.DataSumCheck(this.Page, mCono, mUserId, WgerMXZs))
+            if (!DMCls.DataSumCheck(this.Page, mCono, mUserId, mSumJe))
             {
                 loadShow();
 
@@ -289,34 +289,33 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
 
                 int GroupNum = 0;
                 // Only the first entry of the first list is measured here.
-                string WtLsCd_Str = mWtLsArr[0][0].ToString();
                 int TmNoLen = 0;
-                WtLsCd_Str=GroupFszh(WtLsCd_Str, out TmNoLen, out GroupNum);
+                GroupFszh(mListArray[0][0].ToString(), out TmNoLen, out GroupNum);
                 // TmNoLen counts characters across all parts, not numbers. Outside 4..21 DataBok
                 // stays false, so the slip is redrawn and nothing is booked, with no message from
                 // this page.
                 if (TmNoLen >= 4 && TmNoLen <= 21)
                 {
-                    DataBok = cls.DataButtonFszhCelar(this.Page, mGameType,
+                    DataBok = DMCls.DataButtonFszhCelar(this.Page, mGameType,
                                     Application["SystemChipSpeed"].ToString(),
                                     Application["TimeZone"].ToString(),
-                                    mCono, mUserId, WgerTxt, mWinno, mClientIP_User,
+                                    mCono, mUserId, mTypeNameList, mWinno, mClientIP_User,
                                     mUserLevel, mUserLevelPl, mPercentNumD, mPercentNumC,
                                     mPercentNumB, mPercentNumA,
                                     mRandomNo, mSysNowDt,
-                                    mWtLsArr,GroupNum, myTrans);
+                                    mListArray,GroupNum, myTrans);
                 }
             }
             else
             {
-                DataBok = cls.DataButtonLmCelar(this.Page, mGameType,
+                DataBok = DMCls.DataButtonLmCelar(this.Page, mGameType,
                                 Application["SystemChipSpeed"].ToString(),
                                 Application["TimeZone"].ToString(),
-                                mCono, mUserId, WgerTxt, mWinno, mClientIP_User,
+                                mCono, mUserId, mTypeNameList, mWinno, mClientIP_User,
                                 mUserLevel, mUserLevelPl, mPercentNumD, mPercentNumC,
                                 mPercentNumB, mPercentNumA,
                                 mRandomNo, mSysNowDt,
-                                mWtLsArr,  myTrans);
+                                mListArray,  myTrans);
             }
             if (!DataBok)
             {
