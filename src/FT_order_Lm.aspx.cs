@@ -108,17 +108,17 @@ public partial class member_WebOt_FT_order_Lm : System.Web.UI.Page
         {
             string whereClassId = "(tmClassId ='" + mClassid.Replace("'", "''") + "')";
             string chip = "";
-            string[] cartoons = mChipId.Split(';');
-            string chipMoney = "";
-            foreach (string x in cartoons)
+            string[] captions = mChipId.Split(';');
+            string captionWhere = "";
+            foreach (string x in captions)
             {
                 if (x.Length > 0)//如果去掉分割线  则为""  所以不加判断就会多一条 " TmTypeCaption = '' or "
                 {
-                    chipMoney += " TmTypeCaption = '" + x.Replace("'", "''") + "' or ";
+                    captionWhere += " TmTypeCaption = '" + x.Replace("'", "''") + "' or ";
                 }
 
             }
-            chip = chipMoney.Substring(1, chipMoney.Length - 4);
+            chip = captionWhere.Substring(1, captionWhere.Length - 4);
 
             ClsDataManage dataFun = new ClsDataManage(Application["TimeZone"].ToString());
             dataFun.SetMyConnection = myConnection;
@@ -144,23 +144,23 @@ public partial class member_WebOt_FT_order_Lm : System.Web.UI.Page
         {
             TxtButData.Value = "";
 
-            string strToalWager = "";
-            string strTotalClass = "";
-            string oCount = "";
-            long strTotalWager = 0;
-            System.Collections.ArrayList[] TmTypeIdDT = new System.Collections.ArrayList[2];
+            string mTypeId = "";
+            string mWhereClassIdType = "";
+            string mTypeNameList = "";
+            long mSumJe = 0;
+            System.Collections.ArrayList[] mListArray = new System.Collections.ArrayList[2];
 
 
             ClsDataManage dataFun = new ClsDataManage(Application["TimeZone"].ToString());
-            dataFun.WagerSplit(WagerTxt.Value, mtmtypeStop, ref  strToalWager, ref  strTotalClass, ref oCount, ref strTotalWager, ref TmTypeIdDT);
+            dataFun.WagerSplit(WagerTxt.Value, mtmtypeStop, ref  mTypeId, ref  mWhereClassIdType, ref mTypeNameList, ref mSumJe, ref mListArray);
 
             myConnection.Open();
 
             // 再次判断期数及封盘值
             ClsPlayStop CheckStopFun = new ClsPlayStop();
-            string mLotteryRow = "";
-            mLotteryRow = CheckStopFun.RefreshSessionStop(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "tmwinend", mGameType);
-            if (mLotteryRow != "play")
+            string mRefreshStatus = "";
+            mRefreshStatus = CheckStopFun.RefreshSessionStop(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "tmwinend", mGameType);
+            if (mRefreshStatus != "play")
             {
                 myConnection.Close();
                 Response.Write("<script>alert('提示信息！ 已封盘不能提交！ ')</script>");
@@ -169,27 +169,27 @@ public partial class member_WebOt_FT_order_Lm : System.Web.UI.Page
 
             //判断非系统开放的族类ID投注
             dataFun.SetMyConnection = myConnection;
-            if (!dataFun.DataCheck(this.Page, mGameType, mCono, mUserId, mtmtypeStop, strToalWager))
+            if (!dataFun.DataCheck(this.Page, mGameType, mCono, mUserId, mtmtypeStop, mTypeId))
             {
                 loadShow();
                 myConnection.Close();
                 return;
             }
-            if (!dataFun.DataClassCheck(this.Page, mGameType, mCono, mUserId, strTotalClass))
+            if (!dataFun.DataClassCheck(this.Page, mGameType, mCono, mUserId, mWhereClassIdType))
             {
                 loadShow();
                 myConnection.Close();
                 return;
             }
             // 再次判断信用是否足够
-            if (!dataFun.DataSumCheck(this.Page, mCono, mUserId, strTotalWager))
+            if (!dataFun.DataSumCheck(this.Page, mCono, mUserId, mSumJe))
             {
                 loadShow();
                 myConnection.Close();
                 return;
             }
             //运行下注
-            if (!dataFun.DataButtonCelar(this.Page, mGameType, Application["SystemChipSpeed"].ToString(), Application["TimeZone"].ToString(), mCono, mUserId, oCount, mWinno, mClientIP_User, mUserLevel, mUserLevelPl, mPercentNumD, mPercentNumC, mPercentNumB, mPercentNumA, mRandomNo, mSysNowDt, TmTypeIdDT, myTrans))
+            if (!dataFun.DataButtonCelar(this.Page, mGameType, Application["SystemChipSpeed"].ToString(), Application["TimeZone"].ToString(), mCono, mUserId, mTypeNameList, mWinno, mClientIP_User, mUserLevel, mUserLevelPl, mPercentNumD, mPercentNumC, mPercentNumB, mPercentNumA, mRandomNo, mSysNowDt, mListArray, myTrans))
             {
                 loadShow();
                 myConnection.Close();
