@@ -183,14 +183,14 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
 
             //负三组合判断部分否决因数
             int GroupNum = 0;
-            int GroupLen = 0;
+            int TmNoLen = 0;
             // For class 63 type 6301 the odds are split across the entry's combinations, using the
             // product GroupFszh returns. Example: odds 864 and entry "01*02;789" give parts 01,
             // 02, 789, product 2·2·3 = 12, shown odds 72. A non-numeric LabPL text throws
             // FormatException, reported by the general catch below.
             if (mClassid == "63" && mChipId == "6301")
             {
-                GroupFszh(mTmNoStr, out GroupLen, out GroupNum);
+                GroupFszh(mTmNoStr, out TmNoLen, out GroupNum);
                 Label LabPL = (Label)Page.FindControl("LabPL");
                 decimal mLabPL = 0;
                 mLabPL = decimal.Parse(LabPL.Text) / GroupNum;
@@ -545,11 +545,11 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
     //初始为    01*02;789*456;789*52;45
     //正确为    01;02;789;456;789;52;45
     //格式判断
-    private string GroupFszh(string vtmStr, out int vTmNoLen, out int vGroupLen)
+    private string GroupFszh(string vtmStr, out int vTmNoLen, out int vGroupNum)
     {
         // Normalises an entry: spaces are removed, '*' is read as ';', empty parts are dropped,
         // and parts are joined by ';'. vTmNoLen is the total character count of the parts and
-        // vGroupLen is the product of their lengths. For the example above, lengths 2,2,3,3,3,2,2
+        // vGroupNum is the product of their lengths. For the example above, lengths 2,2,3,3,3,2,2
         // give 17 and 432.
         string tmNum = vtmStr.Replace(" ", "").Replace("*", ";");
        
@@ -559,10 +559,10 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         string OldNum = "";
         String NewNum = "";
 
-        string[] BpStrArr = tmNum.Split(';');
-        for (j = BpStrArr.Length, i = 0; i < j; i++)
+        string[] PartStrArr = tmNum.Split(';');
+        for (j = PartStrArr.Length, i = 0; i < j; i++)
         {
-            NewNum = BpStrArr[i].ToString();
+            NewNum = PartStrArr[i];
             if (NewNum.Length == 0)
             {
                 continue;
@@ -575,7 +575,7 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         // ArgumentOutOfRangeException here.
         OldNum = OldNum.Substring(0, OldNum.Length - 1);
 
-        vGroupLen = GroupNum;
+        vGroupNum = GroupNum;
         vTmNoLen = TmNoLen;
 
         return OldNum;
