@@ -595,14 +595,9 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         int m = 1;
         int n = 2;
         int q = 0;
-        int Row_num=0;
         string TmNumStr = "";
-        m = 1;
-        n = 2;
-        q = 0;
 
-        string Checknum = vtmStr;
-        string[] NumArrStr = Checknum.Split(';');
+        string[] NumArrStr = vtmStr.Split(';');
         int ArrLen = NumArrStr.Length - 1;
 
         // m, n and q restart each inner loop one index past the enclosing one, so no number
@@ -613,8 +608,6 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
             {
                 for (k = n; k <= ArrLen - 1; k++)
                 {
-                    Row_num = Row_num + 1;
-
                     TmNumStr = TmNumStr + NumArrStr[i] + ';' + NumArrStr[j] + ';' + NumArrStr[k] + '!';
                 }
                 n = n + 1;
@@ -639,12 +632,10 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         int j;
         int k;
         int f;
-        int Row_num = 0;
         int m = 1, n = 2, o = 3, p=0;
         string TmNumStr = "";
 
-        string Checknum = vtmStr;
-        string[] NumArrStr = Checknum.Split(';');
+        string[] NumArrStr = vtmStr.Split(';');
         int ArrLen = NumArrStr.Length - 1;
 
         for (i = 0; i <= ArrLen - 4; i++)
@@ -655,7 +646,6 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                 {
                     for (f = o; f <= ArrLen - 1; f++)
                     {
-                        Row_num = Row_num + 1;
                         TmNumStr = TmNumStr + NumArrStr[i] + ';' + NumArrStr[j] + ';' + NumArrStr[k] + ';' + NumArrStr[f] + '!';
 
                     }
@@ -694,11 +684,9 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         int p = 0;
         int q = 3;
         int r = 4;
-        int Row_num = 0;
         string TmNumStr = "";
 
-        string Checknum = vtmStr;
-        string[] NumArrStr = Checknum.Split(';');
+        string[] NumArrStr = vtmStr.Split(';');
         int ArrLen = NumArrStr.Length - 1;
 
         for (i = 0; i <= ArrLen - 5; i++)
@@ -711,7 +699,6 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                     {
                         for (f = r; f <= ArrLen - 1; f++)
                         {
-                            Row_num = Row_num + 1;
                             TmNumStr = TmNumStr + NumArrStr[i] + ';' + NumArrStr[j] + ';' + NumArrStr[k] + ';'
                                 + NumArrStr[o] + ';' + NumArrStr[f] + '!';
                         }
@@ -757,11 +744,9 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         int w = 3;
         int x = 4;
         int y = 5;
-        int Row_num = 0;
         string TmNumStr = "";
 
-        string Checknum = vtmStr;
-        string[] NumArrStr = Checknum.Split(';');
+        string[] NumArrStr = vtmStr.Split(';');
         int ArrLen = NumArrStr.Length - 1;
 
         for (i = 0; i <= ArrLen - 5; i++)
@@ -776,9 +761,6 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                         {
                             for (p = y; p <= ArrLen - 1; p++)
                             {
-
-                                Row_num = Row_num + 1;
-
                                 TmNumStr = TmNumStr + NumArrStr[i] + ';' + NumArrStr[j] + ';' + NumArrStr[k] + ';'
                                         + NumArrStr[n] + ';' + NumArrStr[o] + ';' + NumArrStr[p] + '!';
                             }
@@ -834,11 +816,9 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         int t4 = 4;
         int t5 = 5;
         int t6 = 6;
-        int Row_num = 0;
         string TmNumStr = "";
 
-        string Checknum = vtmStr;
-        string[] NumArrStr = Checknum.Split(';');
+        string[] NumArrStr = vtmStr.Split(';');
         int ArrLen = NumArrStr.Length - 1;
 
         for (i = 0; i <= ArrLen - 7; i++)
@@ -855,9 +835,6 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                             {
                                 for (w = t6; w <= ArrLen - 1; w++)
                                 {
-
-                                    Row_num = Row_num + 1;
-
                                     TmNumStr = TmNumStr + NumArrStr[i] + ';' + NumArrStr[j] + ';' + NumArrStr[k] + ';'
                                         + NumArrStr[h] + ';' + NumArrStr[p] + ';' + NumArrStr[t] + ';' + NumArrStr[w] + '!';
                                 }
@@ -921,11 +898,9 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
         int t5 = 5;
         int t6 = 6;
         int t7 = 7;
-        int Row_num = 0;
         string TmNumStr = "";
 
-        string Checknum = vtmStr;
-        string[] NumArrStr = Checknum.Split(';');
+        string[] NumArrStr = vtmStr.Split(';');
         int ArrLen = NumArrStr.Length - 1;
 
         for (i = 0; i <= ArrLen - 7; i++)
@@ -944,8 +919,6 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                                 {
                                     for (g = t7; g <= ArrLen - 1; g++)
                                     {
-                                        Row_num = Row_num + 1;
-
                                         TmNumStr = TmNumStr + NumArrStr[i] + ';' + NumArrStr[j] + ';' + NumArrStr[k] + ';'
                                             + NumArrStr[h] + ';' + NumArrStr[p] + ';' + NumArrStr[t] + ';' + NumArrStr[w] + ';'
                                             + NumArrStr[g] + '!';
