@@ -365,14 +365,14 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
 
     /// <summary>
     /// Builds one table row per combination: a numbered caption, a hidden label holding the
-    /// numbers, and a stake box prefilled with vTmje. vChipCaption lists the row numbers, e.g.
+    /// numbers, and a stake box prefilled with vTmje. vChipNo lists the row numbers, e.g.
     /// three rows give "1.2.3.".
     /// </summary>
     private void tmnoshow(string vClassid, string vTmTypeId, string vTmNoStr, string vTmZNo,
-        string vTmje, out string vChipCaption)
+        string vTmje, out string vChipNo)
     {
 
-        vChipCaption = "";
+        vChipNo = "";
        
         try
         {
@@ -385,14 +385,13 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
             HtmlInputText MyTxt;
             Label myLabel;
 
-            String mChipCaption = "";
+            String mChipNoStr = "";
 
             string[] mTmNoStrArr = new string[0];
             if (vClassid == "63")
             {
                 // Class 63 shows the whole entry as one row, reformatted by GroupFszh.
-                string[] _TmNoTmp =  { vTmNoStr } ;
-                mTmNoStrArr = _TmNoTmp;
+                mTmNoStrArr = new string[] { vTmNoStr };
             }
             else
             {
@@ -457,11 +456,9 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                         }
                         break;
                     case "07":
-                        string _mTmNoStr = "";
                         // Only the first 19 characters are kept. A shorter TmNo throws
                         // ArgumentOutOfRangeException, which the catch below turns into an alert.
-                        _mTmNoStr = vTmNoStr.Substring(0, 19);
-                        mTmNoStrArr = _mTmNoStr.Split('!');
+                        mTmNoStrArr = vTmNoStr.Substring(0, 19).Split('!');
                         break;
                 }
             }
@@ -488,15 +485,12 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                         mShowNo = vTmZNo + ";" + num;
                     }
 
-                    string str_1;
-                    // The row number is padded to at least two digits. The combination text is
-                    // HTML-encoded because it comes from the query string.
-                    str_1 = No_Rownum.ToString("#00") + ": [" + HttpUtility.HtmlEncode(mShowNo) + "]  $ = ";
-
                     myRow = new HtmlTableRow();
                     myCell = new HtmlTableCell();
 
-                    myCell.InnerHtml = str_1;
+                    // The row number is padded to at least two digits. The combination text is
+                    // HTML-encoded because it comes from the query string.
+                    myCell.InnerHtml = No_Rownum.ToString("#00") + ": [" + HttpUtility.HtmlEncode(mShowNo) + "]  $ = ";
                     myRow.Controls.Add(myCell);
 
 
@@ -525,14 +519,14 @@ public partial class member_WebOt_FT_order_9z : System.Web.UI.Page
                     myRow.Attributes.Add("class", "list_cen");
 
                     TabChip.Controls.Add(myRow);
-                    mChipCaption = mChipCaption + (No_Rownum.ToString() + ".");
+                    mChipNoStr = mChipNoStr + (No_Rownum.ToString() + ".");
 
                     No_Rownum = No_Rownum + 1;
                 }
             }
 
 
-            vChipCaption = mChipCaption;
+            vChipNo = mChipNoStr;
             
            
         }
