@@ -211,7 +211,7 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
                 return;
             }
             //最小可下投注额
-            if (!mClass.DataSumCheck(this.Page, mCono, mUserId, Convert.ToDouble(mSumJe)))
+            if (!mClass.DataSumCheck(this.Page, mCono, mUserId, mSumJe))
             {
                 loadShow();
                 myConnection.Close();
@@ -319,11 +319,11 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
                 myCommand0.Parameters.AddWithValue("@SumJe", mSumJe);
                 myCommand0.Parameters.AddWithValue("@UserId", (object)mUserId ?? DBNull.Value);
                 myCommand0.Transaction = myTrans;
-                int rtn0 = Convert.ToInt32(myCommand0.ExecuteNonQuery());
+                int rtn0 = myCommand0.ExecuteNonQuery();
                 if (rtn0 != 0)
                 {
-                    Session["UserTmXynd"] = (Double.Parse(Session["UserTmXynd"].ToString()) - Convert.ToDouble(mSumJe)).ToString();
-                    Session["UserTmXyndyy"] = (Double.Parse(Session["UserTmXyndyy"].ToString()) + Convert.ToDouble(mSumJe)).ToString();
+                    Session["UserTmXynd"] = (Double.Parse(Session["UserTmXynd"].ToString()) - mSumJe).ToString();
+                    Session["UserTmXyndyy"] = (Double.Parse(Session["UserTmXyndyy"].ToString()) + mSumJe).ToString();
                     mUserXynd = Session["UserTmXynd"].ToString();
                     mUserXyndyy = Session["UserTmXyndyy"].ToString();
                     Labxynd.InnerText = mUserXynd;
