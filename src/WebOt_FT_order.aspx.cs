@@ -65,9 +65,9 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
 
             myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
 
-            SystemItemClass SystemItemClass1 = new SystemItemClass(Application["TimeZone"].ToString());
-            SystemItemClass1.SqlConn = Application["MySqlConn"].ToString();
-            if (!SystemItemClass1.User_Login_Verification(this.Page, Application["UserLogoutUrl"].ToString()))
+            SystemItemClass mSystemItemClass = new SystemItemClass(Application["TimeZone"].ToString());
+            mSystemItemClass.SqlConn = Application["MySqlConn"].ToString();
+            if (!mSystemItemClass.User_Login_Verification(this.Page, Application["UserLogoutUrl"].ToString()))
                 return;
 
             ClsDataManage mClass = new ClsDataManage(Application["TimeZone"].ToString());
@@ -184,9 +184,9 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
             myConnection.Open();
             //检测数据封盘是否过期
             ClsPlayStop PlayStop = new ClsPlayStop();
-            string mPlayStop = "";
-            mPlayStop = PlayStop.RefreshSessionStop(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "tmwinend", mGameType);
-            if (mPlayStop != "play")
+            string mRefreshStatus = "";
+            mRefreshStatus = PlayStop.RefreshSessionStop(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "tmwinend", mGameType);
+            if (mRefreshStatus != "play")
             {
                 myConnection.Close();
                 Response.Write("<script>alert('提示信息！ 已封盘不能提交！ ')</script>");
@@ -196,8 +196,7 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
 
             mClass.SetMyConnection = myConnection;
             //数据检测
-            bool mDataCheck = mClass.DataCheck(this.Page, mGameType, mCono, mUserId, mtmtypeStop, mTypeId);
-            if (!mDataCheck)
+            if (!mClass.DataCheck(this.Page, mGameType, mCono, mUserId, mtmtypeStop, mTypeId))
             {
                 loadShow();
                 myConnection.Close();
@@ -219,8 +218,7 @@ public partial class member_WebOt_FT_order : System.Web.UI.Page
             }
 
             //注入数据库
-            bool mDataClass = mClass.DataButtonCelar(this.Page, mGameType, Application["SystemChipSpeed"].ToString(), Application["TimeZone"].ToString(), mCono, mUserId, mTypeNameList, mWinno, mClientIP_User, mUserLevel, mUserLevelPl, mPercentNumD, mPercentNumC, mPercentNumB, mPercentNumA, mRandomNo, mSysNowDt, mListArray, myTrans);
-            if (!mDataClass)
+            if (!mClass.DataButtonCelar(this.Page, mGameType, Application["SystemChipSpeed"].ToString(), Application["TimeZone"].ToString(), mCono, mUserId, mTypeNameList, mWinno, mClientIP_User, mUserLevel, mUserLevelPl, mPercentNumD, mPercentNumC, mPercentNumB, mPercentNumA, mRandomNo, mSysNowDt, mListArray, myTrans))
             {
                 loadShow();
                 myConnection.Close();
